@@ -271,11 +271,16 @@ public class karakter : MonoBehaviour
 
 
         // The clamp happens after the scale has already been applied, so for one frame the bar can
-        // draw wider than 287. Nothing here starts a game-over when it reaches the cap; only the
-        // bark or the honk can.
+        // draw wider than 287. At the cap the bar's own game-over starts once per round, unless a
+        // bark or a honk has already started theirs.
         if (artma >= 287f)
         {
             artma = 287f;
+            if (bekleyerekSicti == false)
+            {
+                bekleyerekSicti = true;
+                StartCoroutine(bekleSicti());
+            }
         }
 
         if (superArtma >= 160f)
@@ -431,10 +436,11 @@ public class karakter : MonoBehaviour
             artma += 180f;
             Debug.Log("312 HAV HAV " + healthImage.transform.localScale.x + " " + artma);
             havhav.Play();
-            // The game-over check happens only at the moment of the bark or the honk. For example,
-            // a bar at 150 plus the 180 from the bark gives 330, which ends the round.
+            // A bar at 150 plus the 180 from the bark gives 330, which ends the round here; the
+            // latch keeps the bar's own game-over from starting too.
             if (artma >= 287f)
             {
+                bekleyerekSicti = true;
                 StartCoroutine(bekleKopek());
             }
         }
@@ -458,6 +464,7 @@ public class karakter : MonoBehaviour
                 korna.Play();
                 if (artma >= 287f)
                 {
+                    bekleyerekSicti = true;
                     StartCoroutine(bekleDolmus());
                 }
             }
@@ -470,7 +477,7 @@ public class karakter : MonoBehaviour
     }
 
     /// <summary>
-    /// Game-over for the bar filling without a scare. Nothing shown here starts this coroutine.
+    /// Game-over for the bar filling without a scare. Update starts it when the bar reaches its cap.
     /// </summary>
     IEnumerator bekleSicti()
     {
