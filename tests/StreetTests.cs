@@ -65,6 +65,72 @@ public class StreetTests
     }
 
     [Fact]
+    public void BarsWidenEveryFrameAndFullPowerEmptiesThem()
+    {
+        karakter k = Main();
+        Program.Run("hold 1 E");
+        Assert.Equal(80.5f + 0.5f * 60, Fear(k));
+        Assert.Equal(1.8f + 0.8f * 60, k.powerImage.transform.localScale.x, 3);
+        Assert.False(k.osurukSesi.isPlaying || On("superGucUyari"));
+        Program.Run("hold 3");
+        Assert.True(On("superGucUyari"));
+        Program.Run("hold 0.1 E");
+        Assert.True(k.osurukSesi.isPlaying && !On("superGucUyari"));
+        Assert.Equal(1f + 0.5f, Fear(k));
+        Assert.Equal(1f + 0.8f, k.powerImage.transform.localScale.x);
+    }
+
+    [Fact]
+    public void WalkingStopsAtTheStartOnTheRightAndFinishesAtMinus40()
+    {
+        karakter k = Main();
+        Program.Run("hold 1 D");
+        Assert.Equal(5f, k.transform.position.x);
+        Assert.Equal(0f, k.mainCamera.transform.position.x);
+        Assert.True(k.transform.localScale.x < 0f);
+        Assert.DoesNotContain("ihih", AudioSource.played);
+        Program.Run("hold 0.1");
+        Assert.Contains("ihih", AudioSource.played);
+        Assert.Equal("karakter_idle", k.karakterAnim.state);
+
+        Program.Run("hold 2 A E");
+        Assert.Equal(-1f, k.transform.position.x, 3);
+        Assert.Equal(-6f, k.mainCamera.transform.position.x, 3);
+        Program.Run("hold 13.1 A E");
+        Assert.Equal(-40f, k.transform.position.x);
+        Assert.Equal(-37f, k.mainCamera.transform.position.x);
+        Assert.True(On("oyunBittiScreen"));
+        Assert.Equal(-37f, k.oyunBittiScreen.transform.position.x);
+        Assert.True(k.mutluson.isPlaying && !k.music.isPlaying);
+        Assert.Equal(0f, Time.timeScale);
+    }
+
+    [Fact]
+    public void JumpPushesUpOncePerHalfSecondAndTheAirKeepsTheDrift()
+    {
+        karakter k = Main();
+        Vector2 upward = new Vector2(0, 15000);
+        Program.Run("hold 1 D");
+        Program.Run("hold 0.1 Space");
+        Assert.Equal("karakter_jump", k.karakterAnim.state);
+        Assert.Equal(upward, k.GetComponent<Rigidbody2D>().totalForce);
+        Program.Run("hold 0.1");
+        Assert.Equal("karakter_idle", k.karakterAnim.state);
+        Program.Run("hold 0.1 Space");
+        Assert.Equal(upward, k.GetComponent<Rigidbody2D>().totalForce);
+        Program.Run("hold 0.5");
+        Program.Run("hold 0.1 Space");
+        Assert.Equal(upward + upward, k.GetComponent<Rigidbody2D>().totalForce);
+
+        // In the air, in the place of the physics that the stand-in doesn't run: A doesn't walk
+        // left, the character and the camera drift right, the way it faces.
+        k.transform.position = new Vector3(5, 0, 0);
+        Program.Run("hold 1 A");
+        Assert.Equal(8f, k.transform.position.x, 3);
+        Assert.Equal(3f, k.mainCamera.transform.position.x, 3);
+    }
+
+    [Fact]
     public void DogBarkScaresAndEndsARoundWithAHighBar()
     {
         karakter k = Main();
@@ -88,5 +154,33 @@ public class StreetTests
         Assert.Equal(1f + 0.5f * 30 + 180f, Fear(k));
         Program.Run("hold 3");
         Assert.True(k.gameObject.activeSelf && !On("gameOverKopek"));
+    }
+
+    [Fact]
+    public void MinibusHonksAndEndsARoundWithAHighBar()
+    {
+        karakter k = Main();
+        Program.Run("hold 6 A E");
+        Program.Run("hold 2.5 A");
+        Assert.True(On("dolmus") && !On("kornaTrigger") && k.dolmus.transform.position.x < 0f);
+        Program.Run("hold 3.5");
+        Assert.True(k.korna.isPlaying && k.dolmus.transform.position.x <= -23f);
+        Program.Run("hold 3");
+        AssertGameOver(k, "gameOverDolmus", "btnDolmusTekrar");
+
+        Program.Run("click btnDolmusTekrar");
+        AssertRoundBack(k);
+        Assert.True(On("kornaTrigger") && !On("dolmus"));
+    }
+
+    [Fact]
+    public void CarsDriveApartFiveASecond()
+    {
+        karakter k = Main();
+        float araba1 = k.araba1.transform.position.x;
+        float araba2 = k.araba2.transform.position.x;
+        Program.Run("hold 1");
+        Assert.Equal(araba1 - 5f, k.araba1.transform.position.x, 3);
+        Assert.Equal(araba2 + 5f, k.araba2.transform.position.x, 3);
     }
 }
