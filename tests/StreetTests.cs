@@ -7,7 +7,7 @@ public class StreetTests
 
     private static float Fear(karakter k) => k.healthImage.transform.localScale.x;
 
-    private static karakter Main()
+    private static karakter OpenMain()
     {
         Time.timeScale = 1f;
         Program.Open("main");
@@ -52,7 +52,7 @@ public class StreetTests
     [Fact]
     public void FullFearBarEndsTheRoundAndItsRetryPutsItBack()
     {
-        karakter k = Main();
+        karakter k = OpenMain();
         Program.Run("hold 6.5");
         Assert.True(Fear(k) < 287f);
         Program.Run("hold 0.5");
@@ -67,7 +67,7 @@ public class StreetTests
     [Fact]
     public void BarsWidenEveryFrameAndFullPowerEmptiesThem()
     {
-        karakter k = Main();
+        karakter k = OpenMain();
         Program.Run("hold 1 E");
         Assert.Equal(80.5f + 0.5f * 60, Fear(k));
         Assert.Equal(1.8f + 0.8f * 60, k.powerImage.transform.localScale.x, 3);
@@ -83,7 +83,7 @@ public class StreetTests
     [Fact]
     public void WalkingStopsAtTheStartOnTheRightAndFinishesAtMinus40()
     {
-        karakter k = Main();
+        karakter k = OpenMain();
         Program.Run("hold 1 D");
         Assert.Equal(5f, k.transform.position.x);
         Assert.Equal(0f, k.mainCamera.transform.position.x);
@@ -108,7 +108,7 @@ public class StreetTests
     [Fact]
     public void JumpPushesUpOncePerHalfSecondAndTheAirKeepsTheDrift()
     {
-        karakter k = Main();
+        karakter k = OpenMain();
         Vector2 upward = new Vector2(0, 15000);
         Program.Run("hold 1 D");
         Program.Run("hold 0.1 Space");
@@ -133,7 +133,7 @@ public class StreetTests
     [Fact]
     public void DogBarkScaresAndEndsARoundWithAHighBar()
     {
-        karakter k = Main();
+        karakter k = OpenMain();
         Program.Run("hold 3.3 A");
         Assert.True(On("kopek") && !On("kopekTrigger"));
         Assert.Equal("kopek_walk", k.kopekAnim.state);
@@ -159,7 +159,7 @@ public class StreetTests
     [Fact]
     public void MinibusHonksAndEndsARoundWithAHighBar()
     {
-        karakter k = Main();
+        karakter k = OpenMain();
         Program.Run("hold 6 A E");
         Program.Run("hold 2.5 A");
         Assert.True(On("dolmus") && !On("kornaTrigger") && k.dolmus.transform.position.x < 0f);
@@ -176,7 +176,7 @@ public class StreetTests
     [Fact]
     public void CarsDriveApartFiveASecond()
     {
-        karakter k = Main();
+        karakter k = OpenMain();
         float araba1 = k.araba1.transform.position.x;
         float araba2 = k.araba2.transform.position.x;
         Program.Run("hold 1");

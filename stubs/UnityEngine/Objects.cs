@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: the scene objects and components that the game's scripts use,
 // with only the members they call. Nothing is drawn, played or simulated.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
