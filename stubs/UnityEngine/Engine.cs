@@ -42,7 +42,7 @@ namespace UnityEngine
             foreach (MonoBehaviour behaviour in behaviours.Where(b => !b.started && b.gameObject.activeInHierarchy))
             {
                 behaviour.started = true;
-                behaviour.gameObject.SendMessage("Start");
+                behaviour.Call("Start");
             }
             foreach (GameObject body in now.Where(o => o.GetComponent<Rigidbody2D>() != null))
             {
@@ -57,7 +57,7 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour behaviour in behaviours.Where(b => b.started && b.gameObject.activeInHierarchy))
             {
-                behaviour.gameObject.SendMessage("Update");
+                behaviour.Call("Update");
             }
             foreach (Routine routine in routines.ToArray())
             {

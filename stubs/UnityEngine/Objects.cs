@@ -68,8 +68,7 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour behaviour in behaviours.ToArray())
             {
-                MethodInfo method = behaviour.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                method?.Invoke(behaviour, method.GetParameters().Length == 0 ? null : new[] { value });
+                behaviour.Call(methodName, value);
             }
         }
     }
@@ -115,6 +114,12 @@ namespace UnityEngine
     public class MonoBehaviour : Component
     {
         internal bool started;
+
+        internal void Call(string methodName, object value = null)
+        {
+            MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            method?.Invoke(this, method.GetParameters().Length == 0 ? null : new[] { value });
+        }
 
         /// <summary>Runs the routine to its first yield now; the player loop resumes it when it is due.</summary>
         public void StartCoroutine(IEnumerator routine)
