@@ -22,6 +22,7 @@ public class basla : MonoBehaviour
     public GameObject oylemineden;
     public GameObject baskayerde;
     public AudioSource music;
+    private bool basladi = false;
 
     // Start is called before the first frame update
     void Start()
@@ -48,12 +49,16 @@ public class basla : MonoBehaviour
     }
 
     /// <summary>
-    /// Entry point for the start button. Each call starts a new sequence, so repeated clicks within
-    /// the first second run the cutscene more than once.
+    /// Entry point for the start button. Only the first click starts the sequence; the button stays
+    /// on screen for its first second.
     /// </summary>
     public void fnkBasla()
     {
-        StartCoroutine(gecbasla());
+        if (basladi == false)
+        {
+            basladi = true;
+            StartCoroutine(gecbasla());
+        }
     }
 
     IEnumerator gecbasla()

@@ -39,6 +39,7 @@ public class karakter : MonoBehaviour
     public GameObject powerImage;
     private float artma = 1f;
     private float superArtma = 1f;
+    private float superArtmaIlk;
 
     public float yon = 1;
     private int hiz = 3;
@@ -105,6 +106,7 @@ public class karakter : MonoBehaviour
         // scale the images have in the scene.
         artma = healthImage.transform.localScale.x;
         superArtma = powerImage.transform.localScale.x;
+        superArtmaIlk = superArtma;
         artmaMiktari = 57f;
         kopek.SetActive(false);
         superGucUyari.SetActive(false);
@@ -145,7 +147,7 @@ public class karakter : MonoBehaviour
         canvas.SetActive(true);
         dolmus.SetActive(false);
         artma = 80f;
-        superArtma = powerImage.transform.localScale.x;
+        superArtma = superArtmaIlk;
         artmaMiktari = 57f;
         kopek.SetActive(false);
         superGucUyari.SetActive(false);
@@ -187,7 +189,7 @@ public class karakter : MonoBehaviour
         canvas.SetActive(true);
         dolmus.SetActive(false);
         artma = 80f;
-        superArtma = powerImage.transform.localScale.x;
+        superArtma = superArtmaIlk;
         artmaMiktari = 57f;
         kopek.SetActive(false);
         superGucUyari.SetActive(false);
@@ -231,7 +233,7 @@ public class karakter : MonoBehaviour
 
         canvas.SetActive(true);
         artma = 80f;
-        superArtma = powerImage.transform.localScale.x;
+        superArtma = superArtmaIlk;
         artmaMiktari = 57f;
         superGucUyari.SetActive(false);
         gameOverSicti.SetActive(false);
@@ -326,7 +328,10 @@ public class karakter : MonoBehaviour
                 }
                 if (transform.position.x <= -40f)
                 {
-                    mutluson.Play();
+                    if (oyunBittiScreen.activeSelf == false)
+                    {
+                        mutluson.Play();
+                    }
                     music.Stop();
                     transform.position = new Vector3(-40f, transform.position.y, 0);
                     oyunBittiScreen.transform.position = new Vector3(mainCamera.transform.position.x, mainCamera.transform.position.y, -0.7f);

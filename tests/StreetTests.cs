@@ -147,7 +147,7 @@ public class StreetTests
         AssertRoundBack(k);
         Assert.False(On("kopek"));
 
-        // The retry keeps the full power, so E empties the bar and the bark adds 180 to it, ending nothing.
+        // The retry keeps the power ready, so E empties the bar and the bark adds 180 to it, ending nothing.
         Program.Run("hold 5 A E");
         Program.Run("hold 0.5 A");
         Assert.Equal("kopek_hav", k.kopekAnim.state);
