@@ -17,6 +17,8 @@ public static class Program
 
     public static void Main()
     {
+        // Numbers in the status lines and the scripts' log read the same on every machine.
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Open("basla");
         Console.WriteLine(Status());
         string line;
@@ -104,7 +106,7 @@ public static class Program
         IEnumerable<string> shown = Engine.sceneObjects
             .Where(o => o.activeInHierarchy && o.GetComponent<AudioSource>() == null && o.GetComponent<basla>() == null)
             .Select(o => o.name);
-        return FormattableString.Invariant($"{status} | on screen: {string.Join(" ", shown)} | sounds: {string.Join(" ", AudioSource.played.Distinct())}");
+        return $"{status} | on screen: {string.Join(" ", shown)} | sounds: {string.Join(" ", AudioSource.played.Distinct())}";
     }
 
     // An object named after each public field of that type that the script holds, each sound on its own object.
