@@ -272,9 +272,9 @@ public class karakter : MonoBehaviour
         powerImage.transform.localScale = new Vector2(superArtma, powerImage.transform.localScale.y);
 
 
-        // The clamp happens after the scale has already been applied, so for one frame the bar can
-        // draw wider than 287. At the cap the bar's own game-over starts once per round, unless a
-        // bark or a honk has already started theirs.
+        // The clamp happens after the scale has already been applied, so once the bar is at its cap
+        // it is drawn at 287.5 on every frame. At the cap the bar's own game-over starts once per
+        // round, unless a bark or a honk has already started theirs.
         if (artma >= 287f)
         {
             artma = 287f;
